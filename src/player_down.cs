@@ -1,0 +1,43 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class player_down : MonoBehaviour
+{
+	public player_down() {}
+	public virtual void Start()
+	{
+	}
+	
+	
+	public virtual void Update()
+	{
+		if ((bool)Input.GetKeyDown(KeyCode.LeftShift))
+		{
+		}
+		// Sinks at 15 units per second while held, but not below 10 above the terrain.
+		if ((bool)Input.GetKey(KeyCode.LeftShift))
+		{
+			float _height;
+			float pos;
+			pos = (float)((Component)this).transform.position.x;
+			float pos_y;
+			pos_y = (float)((Component)this).transform.position.z;
+			// Heights are sampled in normalized 0..1 terrain coordinates; this assumes the terrain
+			// starts at world x = 0, z = 0.
+			_height = (float)Terrain.activeTerrain.terrainData.GetInterpolatedHeight(pos / Terrain.activeTerrain.terrainData.size.x, pos_y / Terrain.activeTerrain.terrainData.size.z);
+			if (!(((Component)this).transform.position.y < _height + 10))
+			{
+				((Component)this).transform.Translate((float)0, -15 * Time.deltaTime, (float)0);
+			}
+		}
+		if ((bool)Input.GetKeyUp(KeyCode.LeftShift))
+		{
+		}
+	}
+	
+	
+	public virtual void Main()
+	{
+	}
+}

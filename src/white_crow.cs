@@ -1,0 +1,37 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class white_crow : MonoBehaviour
+{
+	public float time_x;
+	public float time_y;
+	
+	public white_crow()
+	{
+		time_x = 0.05f;
+		time_y = 0.1f;
+	}
+	
+	public virtual void Start()
+	{
+	}
+	
+	
+	public virtual void Update()
+	{
+		GameObject player;
+		player = ((GameObject)(GameObject.FindWithTag("Player")));
+		// Moves only when the player is more than 20 units away.
+		if (!(20 >= (float)Vector3.Distance(((Component)this).transform.position, player.transform.position)))
+		{
+			((Component)this).transform.rotation = (Quaternion)Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(player.transform.position - ((Component)this).transform.position), (float)((float)Time.time * time_y));
+			((Component)this).transform.position = (Vector3)(((Component)this).transform.position + ((Component)this).transform.forward * ((float)Time.time * time_x));
+		}
+	}
+	
+	
+	public virtual void Main()
+	{
+	}
+}
