@@ -8,6 +8,7 @@ public class torigger_test : MonoBehaviour
 	public int trap_num = new int();
 	public bool stay_flag = new bool();
 	public bool trap_flag = new bool();
+	public bool return_held = new bool();
 	
 	public torigger_test() {}
 	public virtual void Start()
@@ -65,18 +66,24 @@ public class torigger_test : MonoBehaviour
 			Debug.Log((object)(string)("Stay!"));
 			ParticleEmitter prtcl;
 			prtcl = ((ParticleEmitter)(((Component)((Component)this).transform.Find("FeatherParticle")).gameObject.GetComponent(typeof(ParticleEmitter))));
-			// Each frame inside switches to the stay emission and stops the sound.
-			prtcl.maxEmission = (int)30;
-			prtcl.minEmission = (int)100;
-			((Component)this).audio.Stop();
+			// While stay_flag, each frame inside keeps the stay emission and the silence.
+			if (stay_flag)
+			{
+				prtcl.maxEmission = (int)30;
+				prtcl.minEmission = (int)100;
+				((Component)this).audio.Stop();
+			}
 			if ((bool)Input.GetKeyDown(KeyCode.Return))
 			{
 			}
 			if ((bool)Input.GetKey(KeyCode.Return))
 			{
+				return_held = (bool)true;
 			}
-			if ((bool)Input.GetKeyUp(KeyCode.Return))
+			// Physics steps do not follow frames, so the release is seen as the key no longer held.
+			if (return_held && !Input.GetKey(KeyCode.Return))
 			{
+				return_held = (bool)false;
 				GameObject game_controller;
 				game_controller = ((GameObject)(GameObject.FindWithTag("GameController")));
 				trap_flag = (bool)true;
@@ -108,6 +115,7 @@ public class torigger_test : MonoBehaviour
 		if ((bool)(((Object)(col.gameObject)).name == "Player"))
 		{
 			Debug.Log((object)(string)("Exit!"));
+			return_held = (bool)false;
 		}
 	}
 	

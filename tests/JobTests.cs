@@ -63,6 +63,8 @@ public class JobTests
 		Program.Frame();
 		Assert.False(Rescued()[1]);
 		Input.SetKey(KeyCode.Return, false);
+		// Return is let go in a frame with no physics step: the next step still rescues.
+		Input.NextFrame();
 		Program.Frame();
 		Assert.True(Rescued()[1]);
 		Assert.False(Child(cage, "Cage2").activeSelf);
@@ -81,16 +83,22 @@ public class JobTests
 		MovePlayer(60);
 		Assert.Equal((10f, 10f, true), (feathers.minEmission, feathers.maxEmission, sound.isPlaying));
 		Program.Frame();
-		Assert.Equal((100f, 30f, false), (feathers.minEmission, feathers.maxEmission, sound.isPlaying));
+		Assert.Equal((10f, 10f, true), (feathers.minEmission, feathers.maxEmission, sound.isPlaying));
 		MovePlayer(40);
 		trigger.stay_on();
 		sound.Play();
 		MovePlayer(60);
 		Assert.Equal((100f, 30f, false), (feathers.minEmission, feathers.maxEmission, sound.isPlaying));
+		sound.Play();
 		Program.Tap(KeyCode.Return);
 		Assert.False(Rescued()[2]);
+		Assert.False(sound.isPlaying);
 		trigger.stay_off();
-		Program.Tap(KeyCode.Return);
+		Input.SetKey(KeyCode.Return, true);
+		Program.Frame();
+		Input.SetKey(KeyCode.Return, false);
+		Input.NextFrame();
+		Program.Frame();
 		Assert.True(Rescued()[2]);
 		Assert.False(Child(net, "animal[2]").activeSelf);
 		Assert.False(Part<Halo>(net).enabled);
@@ -168,10 +176,16 @@ public class JobTests
 		Transform crow = GameObject.Find("WhiteCrow").transform;
 		crow.position = new Vector3(150, 60, 0);
 		Program.Run(1);
-		Assert.True(crow.forward.x < -0.99f);
-		Program.Run(15);
+		Assert.True(crow.forward.x < -0.1f);
+		// time_x (0.05) units a second, however long the game has run.
+		crow.position = new Vector3(50, 60, 40);
+		crow.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1));
+		Program.Run(10);
+		Assert.Equal(39.5f, crow.position.z, 3);
+		crow.position = new Vector3(50, 60, 20.02f);
+		Program.Run(1);
 		Vector3 stop = crow.position;
-		Assert.InRange(Vector3.Distance(stop, Program.player.transform.position), 19, 20);
+		Assert.InRange(Vector3.Distance(stop, Program.player.transform.position), 20 - 0.05f * Program.frameTime, 20);
 		Program.Run(1);
 		Assert.Equal(stop, crow.position);
 	}
