@@ -21,18 +21,18 @@ public class texture_animater : MonoBehaviour
 	public virtual void Update()
 	{
 		int index;
-		index = (int)(int)(((float)Time.time * (float)framesPerSecond));
+		index = (int)(Time.time * framesPerSecond);
 		// Wraps the frame count, e.g. time 3.5 s gives 35 % 24 = 11.
-		index = (int)((int)index % (int)((int)uvAnimationTileX * (int)uvAnimationTileY));
+		index = index % (uvAnimationTileX * uvAnimationTileY);
 		Vector2 size;
-		size = new Vector2((float)((float)1f / (float)uvAnimationTileX), (float)((float)1f / (float)uvAnimationTileY));
+		size = new Vector2(1f / uvAnimationTileX, 1f / uvAnimationTileY);
 		int uIndex;
-		uIndex = (int)((int)index % (int)uvAnimationTileX);
+		uIndex = index % uvAnimationTileX;
 		int vIndex;
-		vIndex = (int)((int)index / (int)uvAnimationTileX);
+		vIndex = index / uvAnimationTileX;
 		Vector2 offset;
 		// v is measured from the top row, as UV origin is bottom-left.
-		offset = new Vector2((float)((float)uIndex * (float)size.x), (float)((float)1f - (float)size.y - (float)((float)vIndex * (float)size.y)));
+		offset = new Vector2(uIndex * size.x, 1f - size.y - vIndex * size.y);
 		((Component)this).renderer.material.SetTextureOffset("_MainTex", (Vector2)offset);
 		((Component)this).renderer.material.SetTextureScale("_MainTex", (Vector2)size);
 	}

@@ -25,8 +25,8 @@ public class white_crow : MonoBehaviour
 		// Moves only when the player is more than 20 units away.
 		if (!(20 >= (float)Vector3.Distance(((Component)this).transform.position, player.transform.position)))
 		{
-			((Component)this).transform.rotation = (Quaternion)Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(player.transform.position - ((Component)this).transform.position), (float)((float)Time.deltaTime * time_y));
-			((Component)this).transform.position = (Vector3)(((Component)this).transform.position + ((Component)this).transform.forward * ((float)Time.deltaTime * time_x));
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(player.transform.position - transform.position), Time.deltaTime * time_y);
+			transform.position = transform.position + transform.forward * (Time.deltaTime * time_x);
 		}
 	}
 	
