@@ -19,14 +19,12 @@ public class animal_resq : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		int count = (int)0;
-		GameObject obj = null;
-		count = (int)0;
 		while ((int)count < animal_all)
 		{
 			animal[(int)count] = (bool)false;
 			yield return new WaitForSeconds(0.1f);
-			obj = ((GameObject)(GameObject.FindWithTag("GameController")));
-			((animal_num)obj.GetComponent(typeof(animal_num))).number = (int)((240 - (int)count) * 4000 + 800);
+			GameObject game_controller = GameObject.FindWithTag("GameController");
+			((animal_num)game_controller.GetComponent(typeof(animal_num))).number = (240 - count) * 4000 + 800;
 			count++;
 		}
 	}

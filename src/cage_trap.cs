@@ -40,15 +40,12 @@ public class cage_trap : MonoBehaviour
 				Debug.Log((object)(string)("Resque"));
 				((Component)((Component)this).transform.Find("Cage2")).gameObject.SetActive((bool)false);
 				((Component)((Component)this).transform.Find("Cage3")).gameObject.SetActive((bool)true);
-				GameObject player_jinsei;
-				player_jinsei = ((GameObject)(GameObject.FindWithTag("Player")));
-				((crow_se)player_jinsei.GetComponent(typeof(crow_se))).sound_eff2();
-				string tennmettu = "";
-				tennmettu = "animal[" + (object)(trap_num) + "]";
-				((Component)((Component)this).transform.Find(tennmettu)).gameObject.SetActive((bool)false);
-				GameObject jutennbasi;
-				jutennbasi = ((GameObject)(GameObject.FindWithTag("GameController")));
-				((animal_resq)jutennbasi.GetComponent(typeof(animal_resq))).animal[(int)trap_num] = (bool)true;
+				GameObject player = GameObject.FindWithTag("Player");
+				((crow_se)player.GetComponent(typeof(crow_se))).sound_eff2();
+				string animal_name = "animal[" + trap_num + "]";
+				transform.Find(animal_name).gameObject.SetActive(false);
+				GameObject game_controller = GameObject.FindWithTag("GameController");
+				((animal_resq)game_controller.GetComponent(typeof(animal_resq))).animal[trap_num] = true;
 			}
 		}
 	}

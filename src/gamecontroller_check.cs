@@ -14,9 +14,8 @@ public class gamecontroller_check : MonoBehaviour
 		string orijinal;
 		orijinal = ((Object)(((Component)this).gameObject)).name;
 		((Object)(((Component)this).gameObject)).name = orijinal + "(SingletonCheck)";
-		GameObject hokori;
-		hokori = ((GameObject)(GameObject.Find(orijinal)));
-		if (hokori != null)
+		GameObject first_controller = GameObject.Find(orijinal);
+		if (first_controller != null)
 		{
 			Object.Destroy((Object)((Component)this).gameObject);
 		}

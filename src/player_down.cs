@@ -19,13 +19,11 @@ public class player_down : MonoBehaviour
 		if ((bool)Input.GetKey(KeyCode.LeftShift))
 		{
 			float _height;
-			float pos;
-			pos = (float)((Component)this).transform.position.x;
-			float pos_y;
-			pos_y = (float)((Component)this).transform.position.z;
+			float pos_x = transform.position.x;
+			float pos_z = transform.position.z;
 			// Heights are sampled in normalized 0..1 terrain coordinates; this assumes the terrain
 			// starts at world x = 0, z = 0.
-			_height = (float)Terrain.activeTerrain.terrainData.GetInterpolatedHeight(pos / Terrain.activeTerrain.terrainData.size.x, pos_y / Terrain.activeTerrain.terrainData.size.z);
+			_height = Terrain.activeTerrain.terrainData.GetInterpolatedHeight(pos_x / Terrain.activeTerrain.terrainData.size.x, pos_z / Terrain.activeTerrain.terrainData.size.z);
 			if (!(((Component)this).transform.position.y < _height + 10))
 			{
 				((Component)this).transform.Translate((float)0, -15 * Time.deltaTime, (float)0);

@@ -96,12 +96,10 @@ public class torigger_test : MonoBehaviour
 					if (stay_flag == false)
 					{
 						((animal_resq)game_controller.GetComponent(typeof(animal_resq))).animal[(int)trap_num] = (bool)true;
-						GameObject player_jinsei;
-						player_jinsei = ((GameObject)(GameObject.FindWithTag("Player")));
-						((crow_se)player_jinsei.GetComponent(typeof(crow_se))).sound_eff2();
-						string tennmettu = "";
-						tennmettu = "animal[" + (object)(trap_num) + "]";
-						((Component)((Component)this).transform.Find(tennmettu)).gameObject.SetActive((bool)false);
+						GameObject player = GameObject.FindWithTag("Player");
+						((crow_se)player.GetComponent(typeof(crow_se))).sound_eff2();
+						string animal_name = "animal[" + trap_num + "]";
+						transform.Find(animal_name).gameObject.SetActive(false);
 						((Behaviour)((Component)this).gameObject.GetComponent("Halo")).enabled = (bool)false;
 					}
 				}
