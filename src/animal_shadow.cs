@@ -18,7 +18,7 @@ public class animal_shadow : MonoBehaviour
 		int rescued_count = 0;
 		count_animal = (int)1;
 		// Starts at slot 1, so slot 0 is never counted and at most 14 are checked.
-		while ((int)count_animal < 15)
+		while (count_animal < animal_resq.animal_all)
 		{
 			if ((bool)(((animal_resq)animal_cont.GetComponent(typeof(animal_resq))).animal[(int)count_animal]) == animal_flag)
 			{

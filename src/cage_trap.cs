@@ -6,7 +6,7 @@ public class cage_trap : MonoBehaviour
 {
 	public int trap_num = (int)0;
 	public bool stay_flag = new bool();
-	public bool return_held = new bool();
+	public bool return_held;
 	
 	public cage_trap() {}
 	/// <summary>
@@ -31,12 +31,12 @@ public class cage_trap : MonoBehaviour
 			}
 			if ((bool)Input.GetKey(KeyCode.Return))
 			{
-				return_held = (bool)true;
+				return_held = true;
 			}
 			// Physics steps do not follow frames, so the release is seen as the key no longer held.
 			if (return_held && !Input.GetKey(KeyCode.Return))
 			{
-				return_held = (bool)false;
+				return_held = false;
 				Debug.Log((object)(string)("Resque"));
 				((Component)((Component)this).transform.Find("Cage2")).gameObject.SetActive((bool)false);
 				((Component)((Component)this).transform.Find("Cage3")).gameObject.SetActive((bool)true);
@@ -56,7 +56,7 @@ public class cage_trap : MonoBehaviour
 		if ((bool)(((Object)(col.gameObject)).name == "Player"))
 		{
 			Debug.Log((object)(string)("Cage_Exit!"));
-			return_held = (bool)false;
+			return_held = false;
 		}
 	}
 	

@@ -8,7 +8,7 @@ public class torigger_test : MonoBehaviour
 	public int trap_num = new int();
 	public bool stay_flag = new bool();
 	public bool trap_flag = new bool();
-	public bool return_held = new bool();
+	public bool return_held;
 	
 	public torigger_test() {}
 	public virtual void Start()
@@ -49,7 +49,6 @@ public class torigger_test : MonoBehaviour
 			else
 			{
 				prtcl.maxEmission = (int)30;
-				// minEmission above maxEmission is left as it stands.
 				prtcl.minEmission = (int)100;
 				((Component)this).audio.Stop();
 			}
@@ -78,12 +77,12 @@ public class torigger_test : MonoBehaviour
 			}
 			if ((bool)Input.GetKey(KeyCode.Return))
 			{
-				return_held = (bool)true;
+				return_held = true;
 			}
 			// Physics steps do not follow frames, so the release is seen as the key no longer held.
 			if (return_held && !Input.GetKey(KeyCode.Return))
 			{
-				return_held = (bool)false;
+				return_held = false;
 				GameObject game_controller;
 				game_controller = ((GameObject)(GameObject.FindWithTag("GameController")));
 				trap_flag = (bool)true;
@@ -113,7 +112,7 @@ public class torigger_test : MonoBehaviour
 		if ((bool)(((Object)(col.gameObject)).name == "Player"))
 		{
 			Debug.Log((object)(string)("Exit!"));
-			return_held = (bool)false;
+			return_held = false;
 		}
 	}
 	
