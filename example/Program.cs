@@ -136,13 +136,13 @@ public class Program
 	}
 
 	// A trap whose child trigger holds a torigger_test.
-	static void Snare(string name, string trigger, Type script, int trapNum, float z)
+	static void Snare(string name, string triggerName, Type script, int trapNum, float z)
 	{
-		GameObject net = Trap(trigger, Trap(name, null, z, script), z, typeof(AudioSource), typeof(Halo), typeof(torigger_test));
-		((AudioSource)net.GetComponent(typeof(AudioSource))).clip = new AudioClip { name = "feather" };
-		((torigger_test)net.GetComponent(typeof(torigger_test))).trap_num = trapNum;
-		Make("FeatherParticle", net, typeof(ParticleEmitter));
-		Make("animal[" + trapNum + "]", net);
+		GameObject trigger = Trap(triggerName, Trap(name, null, z, script), z, typeof(AudioSource), typeof(Halo), typeof(torigger_test));
+		((AudioSource)trigger.GetComponent(typeof(AudioSource))).clip = new AudioClip { name = "feather" };
+		((torigger_test)trigger.GetComponent(typeof(torigger_test))).trap_num = trapNum;
+		Make("FeatherParticle", trigger, typeof(ParticleEmitter));
+		Make("animal[" + trapNum + "]", trigger);
 	}
 
 	public static void Frame()

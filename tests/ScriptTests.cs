@@ -3,9 +3,9 @@ using Xunit;
 
 // One class: the stand-in engine's state is static, so the tests run one after another. Each starts in the play
 // scene of example/, its reset (1.6 s) done and the Player at (50, 60, 0).
-public class JobTests
+public class ScriptTests
 {
-	public JobTests()
+	public ScriptTests()
 	{
 		Program.BuildPlayScene();
 		Program.Run(1.6f);
